@@ -13,7 +13,7 @@ public class FadInOut : MonoBehaviour {
         if (Input.GetMouseButton(0) || Input.GetKeyDown(KeyCode.Escape))
         {
 
-            Application.LoadLevel("TitleScreen");
+            Application.LoadLevel("StartScreen");
         }
 		if (!isTimeOver)
 		{
@@ -55,7 +55,7 @@ public class FadInOut : MonoBehaviour {
 			
 			GetComponent<Image>().color = Color.clear;
 			sceneStarting = false;
-			Application.LoadLevel("TitleScreen");
+			Application.LoadLevel("StartScreen");
 		}
 	}
 	
