@@ -208,6 +208,6 @@ public static partial class Scenes
     static void Floor(float x0, float x1, float z0, float z1) =>
         Make("Floor").At((x0 + x1) / 2, 0, (z0 + z1) / 2).Box<BoxCollider>(x1 - x0, 0.1f, z1 - z0).center = new Vector3(0, -0.05f, 0);
 
-    static void Wall(float x, float z, float width, float depth) =>
+    public static void Wall(float x, float z, float width, float depth) =>
         Make("Wall", tag: "Wall").At(x, 0.5f, z).Box<BoxCollider>(width, 1, depth);
 }

@@ -20,14 +20,29 @@ public static class Game
         Wait(8);
     }
 
-    public static void Open(string scene)
+    // a scene loaded with only these saved values beside what the boot saved
+    public static void Open(string scene, System.Action saved = null)
     {
         Boot();
+        int languages = PlayerPrefs.GetInt("TotalLang");
         PlayerPrefs.DeleteAll();
+        PlayerPrefs.SetInt("TotalLang", languages);
+        saved?.Invoke();
+        Screen.SetResolution(1920, 1080, true);
         Application.LoadLevel(scene);
         Engine.RunFrame();
         Engine.RunFrame();
     }
+
+    // the placeholder level with more on its field, as a level scene of its own
+    public static void OpenLevelWith(string name, System.Action field)
+    {
+        Boot();
+        if (levels.Add(name)) Engine.RegisterScene(name, () => { Scenes.Level(1); field(); });
+        Open(name);
+    }
+
+    static readonly System.Collections.Generic.HashSet<string> levels = new System.Collections.Generic.HashSet<string>();
 
     public static void Run(params string[] commands)
     {
@@ -38,9 +53,9 @@ public static class Game
 
     public static string Scene => Application.loadedLevelName;
 
-    public static GameObject Object(string name) => Resources.FindObjectsOfTypeAll<GameObject>().First(g => g.name == name);
+    public static GameObject Find(string name) => Resources.FindObjectsOfTypeAll<GameObject>().First(g => g.name == name);
 
-    public static T Get<T>(string name) => Object(name).GetComponent<T>();
+    public static T Get<T>(string name) => Find(name).GetComponent<T>();
 
     public static string Text(string name) => Get<UnityEngine.UI.Text>(name).text;
 
