@@ -100,3 +100,122 @@ public class LevelTests
         Assert.True(manager.isCameraOnUser && manager.ballCam.interactable);
     }
 }
+
+public class PlayTests
+{
+    static PartCreator Creator => Get<PartCreator>("Part");
+
+    [Fact]
+    public void PartsArePlacedSelectedTurnedMovedAndDeleted()
+    {
+        Open("Level1");
+        Run("click CloseDescription", "click OpenInventory", "click PowerUp");
+        Assert.Equal("0", Text("PowerUpCount"));
+        Assert.False(Get<StartGameScript>("UIManager").isMenuOpen);
+        Run("point Platform 2", "wait 0.1");
+        var part = Find("Field_PowerUp(Clone)");
+        Assert.Equal(7, part.transform.position.x);
+        Run("press");
+        Assert.Equal(11, Find("Platform 2").layer);
+        Assert.Equal("FreePlatform 2", part.transform.parent.name);
+        Run("point Field_PowerUp(Clone)", "press", "press 1");
+        Assert.True(Find("DeleteMove").activeSelf);
+        Assert.Equal(90, part.transform.eulerAngles.y);
+        Run("point ButtonMove", "press", "point Platform 1", "wait 0.1", "press");
+        Assert.Equal(3, part.transform.position.x);
+        Assert.Equal(9, Find("Platform 2").layer);
+        Run("point Field_PowerUp(Clone)", "press", "point ButtonDelete", "press");
+        Assert.False(part);
+        Assert.Equal("1", Text("PowerUpCount"));
+        Run("click PowerUp", "point Platform 1", "press", "click PowerUp");
+        Assert.Single(Object.FindObjectsOfType<PowerUpController>(), p => p.transform.parent.name.EndsWith("(Clone)"));
+        Run("click Play", "click Jump");
+        Assert.Equal("1", Text("JumpCount"));
+    }
+
+    [Fact]
+    public void PlayStartsTheBallAndRestartPutsItBack()
+    {
+        Open("Level1");
+        Run("click Play", "wait 1");
+        Assert.Equal(2, Ball.turn);
+        Assert.Equal(2, Ball.thrust);
+        Assert.True(Ball.transform.position.x > 0.5f);
+        Assert.False(Find("Play").activeSelf);
+        Run("click Restart");
+        Assert.Equal(new Vector3(0, 0.5f, 0), Ball.transform.position);
+        Assert.Equal(15, Ball.turn);
+        Assert.Equal(RigidbodyConstraints.FreezeAll, Ball.rb.constraints);
+        Assert.True(Find("Play").activeSelf);
+    }
+
+    [Theory]
+    [InlineData(-4)]
+    [InlineData(9)]
+    public void BallOutOfTheFieldRestarts(float height)
+    {
+        Open("Level1");
+        Run("click Play", "wait 0.5");
+        Ball.transform.position = new Vector3(2, height, 0);
+        Wait(0.02f);
+        Assert.Equal(new Vector3(0, 0.5f, 0), Ball.transform.position);
+        Assert.False(Ball.islevelPlayable);
+    }
+
+    [Fact]
+    public void GoalAfterTheRingUnlocksTheNextLevel()
+    {
+        Open("Level1");
+        Run("click Play", "wait 3.5");
+        Assert.True(Get<ParticleSystem>("Stars").isPlaying);
+        Assert.True(Get<AudioSource>("Goal").isPlaying);
+        Assert.False(Get<Button>("Restart").interactable);
+        Wait(2);
+        Assert.Equal("World1", Scene);
+        Assert.Equal(1, PlayerPrefs.GetInt("Level 2"));
+        Assert.Equal(1, PlayerPrefs.GetInt("FinishLevel 1"));
+        Assert.Equal("Level2", PlayerPrefs.GetString("LastLevel"));
+    }
+
+    [Fact]
+    public void GoalOfTheLastLevelOpensTheCredits()
+    {
+        Open("Level115");
+        Run("click Play", "wait 5.5");
+        Assert.Equal("Credit", Scene);
+    }
+
+    [Fact]
+    public void GoalWithoutTheRingDoesNothing()
+    {
+        OpenLevelWith("RingMissed", () => GameObject.Find("Ball_Default").transform.position = new Vector3(8, 0.5f, 0));
+        Assert.Equal(8, Ball.transform.position.x);
+        Run("click Play", "wait 5");
+        Assert.Equal("RingMissed", Scene);
+        Assert.True(Get<Button>("Play").interactable);
+    }
+
+    [Fact]
+    public void RingHidesWithItsSoundAndReturnsOnRestart()
+    {
+        Open("Level1");
+        Run("click Play", "wait 2.5");
+        Assert.False(Get<MeshRenderer>("Ring").enabled);
+        Assert.Equal("Ring", Ball.GetComponents<AudioSource>()[1].clip.name);
+        Assert.True(Ball.GetComponents<AudioSource>()[1].isPlaying);
+        Run("click Restart");
+        Assert.True(Get<MeshRenderer>("Ring").enabled);
+    }
+
+    [Fact]
+    public void WallStopsTheBallWithTheHitSound()
+    {
+        OpenLevelWith("WallOnTrack", () => Scenes.Wall(2.5f, 0, 0.5f, 1));
+        Run("click Play", "wait 2");
+        Assert.Equal(0, Ball.thrust);
+        Assert.True(Ball.GetComponents<AudioSource>()[0].isPlaying);
+        float x = Ball.transform.position.x;
+        Run("wait 1");
+        Assert.Equal(x, Ball.transform.position.x, 3);
+    }
+}

@@ -9,7 +9,7 @@ namespace UnityEngine
 {
     public class Object
     {
-        public string name;
+        public virtual string name { get; set; }
         internal bool destroyed;
         internal object MemberwiseCopy() => MemberwiseClone();
 
@@ -90,7 +90,8 @@ namespace UnityEngine
     public class Component : Object
     {
         GameObject owner;
-        public GameObject gameObject { get { return owner; } internal set { owner = value; name = value.name; } }
+        public GameObject gameObject { get { return owner; } internal set { owner = value; } }
+        public override string name { get { return owner.name; } set { owner.name = value; } }
         public Transform transform => gameObject.transform;
         public string tag { get { return gameObject.tag; } set { gameObject.tag = value; } }
         public T GetComponent<T>() => gameObject.GetComponent<T>();
