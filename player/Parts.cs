@@ -117,13 +117,13 @@ public static class Parts
         var anim = root.Add<Animator>();
         var right = Make("CraneRight", root);
         var left = Make("CraneLeft", root);
-        var rightMain = Arm("CraneRightMainSide", right, 0, -1);
-        var rightLeft = Arm("CraneRightLeftSide", right, -0.4f, -1);
-        var rightRight = Arm("CraneRightRightSide", right, 0.4f, -1);
-        var leftMain = Arm("CraneLeftMainSide", left, 0, 1);
-        var leftLeft = Arm("CraneLeftLeftSide", left, 0.4f, 1);
-        var leftRight = Arm("CraneLeftRightSide", left, -0.4f, 1);
-        var attacher = Make("CraneBallAttacher", root, "CraneBallAttach").At(0, 0.5f, -1.4f);
+        var rightMain = Arm("CraneRightMainSide", right, 1, 0);
+        var rightLeft = Arm("CraneRightLeftSide", right, 1, 0.7f);
+        var rightRight = Arm("CraneRightRightSide", right, 1, -0.7f);
+        var leftMain = Arm("CraneLeftMainSide", left, -1, 0);
+        var leftLeft = Arm("CraneLeftLeftSide", left, -1, -0.7f);
+        var leftRight = Arm("CraneLeftRightSide", left, -1, 0.7f);
+        var attacher = Make("CraneBallAttacher", root, "CraneBallAttach").At(-1, 0.5f, 0);
         attacher.Box<BoxCollider>(0.4f, 0.4f, 0.4f, true);
         attacher.Audio();
         attacher.Add<CraneBallAttachController>();
@@ -164,9 +164,9 @@ public static class Parts
         return arm;
     }
 
-    static GameObject Base(string name, GameObject crane, string tag, float x, GameObject attacher, GameObject main)
+    static GameObject Base(string name, GameObject crane, string tag, float z, GameObject attacher, GameObject main)
     {
-        var stand = Make(name, crane, tag).At(x, 0.5f, 0);
+        var stand = Make(name, crane, tag).At(0, 0.5f, z);
         stand.Box<BoxCollider>(0.6f, 1, 0.6f, true);
         stand.Audio();
         var controller = stand.Add<CraneBaseController>();

@@ -51,6 +51,12 @@ public static class Game
 
     public static void Wait(float seconds) => Program.Run("wait " + seconds.ToString(System.Globalization.CultureInfo.InvariantCulture));
 
+    public static void WaitUntil(System.Func<bool> done, float seconds = 5)
+    {
+        for (int frames = (int)(seconds * 50); frames > 0 && !done(); frames--) Engine.RunFrame();
+        Assert.True(done());
+    }
+
     public static string Scene => Application.loadedLevelName;
 
     public static GameObject Find(string name) => Resources.FindObjectsOfTypeAll<GameObject>().First(g => g.name == name);
