@@ -15,9 +15,6 @@ public class FieldTests
         return placed;
     }
 
-    static GameObject Child(GameObject root, string name) =>
-        Array.Find(root.GetComponentsInChildren<Transform>(true), t => t.name == name).gameObject;
-
     [Theory]
     [InlineData(0, 5)]
     [InlineData(180, 2)]

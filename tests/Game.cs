@@ -61,6 +61,9 @@ public static class Game
 
     public static GameObject Find(string name) => Resources.FindObjectsOfTypeAll<GameObject>().First(g => g.name == name);
 
+    public static GameObject Child(GameObject root, string name) =>
+        root.GetComponentsInChildren<Transform>(true).First(t => t.name == name).gameObject;
+
     public static T Get<T>(string name) => Find(name).GetComponent<T>();
 
     public static string Text(string name) => Get<UnityEngine.UI.Text>(name).text;

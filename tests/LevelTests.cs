@@ -66,9 +66,10 @@ public class LevelTests
     public void InLevelSettingsPauseAndCloseByButtonOrEscape()
     {
         Open("Level1");
-        Run("click Play", "click Setting");
+        Run("click PowerUp", "click Play", "click Setting");
         Assert.True(Find("SettingPanel").activeSelf);
         Assert.Equal(0, Ball.thrust);
+        Assert.False(Get<PartCreator>("Part").isMoveOn);
         Run("click PreviousResolution", "click Close");
         Assert.False(Find("SettingPanel").activeSelf);
         Assert.Equal(2, Ball.thrust);
