@@ -42,6 +42,16 @@ public static class Game
         Open(name);
     }
 
+    static GameObject placed;
+
+    // a part on the ball's track at x = 2, the ball rolling into it from the left
+    public static GameObject Roll(string name, System.Func<GameObject> part, float angle = 0)
+    {
+        OpenLevelWith(name + angle, () => placed = part().At(2, 0, 0, angle));
+        Run("click CloseDescription", "click Play");
+        return placed;
+    }
+
     static readonly System.Collections.Generic.HashSet<string> levels = new System.Collections.Generic.HashSet<string>();
 
     public static void Run(params string[] commands)

@@ -3,18 +3,9 @@ using UnityEngine;
 using Xunit;
 using static Game;
 
-// each part on the ball's track at x = 2, the ball rolling into it from the left
-public class FieldTests
+// the six parts the player places, each on the ball's track
+public class PartTests
 {
-    static GameObject placed;
-
-    static GameObject Roll(string name, Func<GameObject> part, float angle = 0)
-    {
-        OpenLevelWith(name + angle, () => placed = part().At(2, 0, 0, angle));
-        Run("click CloseDescription", "click Play");
-        return placed;
-    }
-
     [Theory]
     [InlineData(0, 5)]
     [InlineData(180, 2)]

@@ -4,17 +4,9 @@ using UnityEngine;
 using Xunit;
 using static Game;
 
-public class FieldMoreTests
+// the other parts of the field
+public class FieldPartTests
 {
-    static GameObject placed;
-
-    static GameObject Roll(string name, Func<GameObject> part, float angle = 0)
-    {
-        OpenLevelWith(name + angle, () => placed = part().At(2, 0, 0, angle));
-        Run("click CloseDescription", "click Play");
-        return placed;
-    }
-
     [Theory]
     [InlineData(0, 1)]
     [InlineData(90, 3)]
