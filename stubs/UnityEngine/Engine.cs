@@ -233,21 +233,10 @@ namespace UnityEngine
         {
             c.gameObject = owner;
             if (c is MonoBehaviour b) { b.awoken = false; b.started = false; }
-            if (c is Renderer r) r.CopyMaterial();
+            c.Cloned();
             for (var t = c.GetType(); t != typeof(Object); t = t.BaseType)
                 foreach (var f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-                {
                     if (f.GetValue(c) is Object o && map.TryGetValue(o, out var mapped)) f.SetValue(c, mapped);
-                    else if (f.GetValue(c) is Object[] array)
-                        f.SetValue(c, array.Select(e => e != null && map.TryGetValue(e, out var m) ? m : e).ToArray().CastTo(f.FieldType));
-                }
-        }
-
-        static Array CastTo(this Object[] items, Type arrayType)
-        {
-            var result = Array.CreateInstance(arrayType.GetElementType(), items.Length);
-            Array.Copy(items, result, items.Length);
-            return result;
         }
     }
 }

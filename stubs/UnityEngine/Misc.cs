@@ -97,7 +97,7 @@ namespace UnityEngine
 
     public enum KeyCode
     {
-        None = 0, Return = 13, Escape = 27, Space = 32, A = 97, D = 100, S = 115, W = 119,
+        None = 0, Escape = 27, A = 97, D = 100, S = 115, W = 119,
         UpArrow = 273, DownArrow = 274, RightArrow = 275, LeftArrow = 276, PageUp = 280, PageDown = 281
     }
 
@@ -188,7 +188,8 @@ namespace UnityEngine
     {
         // no clips here: the host gives the current state
         public string state = "idle";
-        readonly Dictionary<string, bool> parameters = new Dictionary<string, bool>();
+        Dictionary<string, bool> parameters = new Dictionary<string, bool>();
+        internal override void Cloned() => parameters = new Dictionary<string, bool>(parameters);
         public void SetBool(string name, bool value) => parameters[name] = value;
         public bool GetBool(string name) => parameters.TryGetValue(name, out bool v) && v;
         public void SetTrigger(string name) => parameters[name] = true;
@@ -225,7 +226,7 @@ namespace UnityEngine
         public bool enabled = true;
         Material shared;
         public Material material { get { return shared ?? (shared = new Material { name = name }); } set { shared = value; } }
-        internal void CopyMaterial() => shared = shared?.Copy();
+        internal override void Cloned() => shared = shared?.Copy();
     }
 
     public class MeshRenderer : Renderer { }

@@ -3,7 +3,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
-using System.Reflection;
 
 namespace UnityEngine
 {
@@ -12,6 +11,8 @@ namespace UnityEngine
         public virtual string name { get; set; }
         internal bool destroyed;
         internal object MemberwiseCopy() => MemberwiseClone();
+        // a copy made by Instantiate takes its own state where a field holds more than a value
+        internal virtual void Cloned() { }
 
         public static bool operator ==(Object a, Object b)
         {
@@ -53,10 +54,8 @@ namespace UnityEngine
             if (inWorld) Engine.world.Add(this);
             foreach (var t in types.Where(t => t != typeof(RectTransform))) AddComponent(t);
         }
-        public GameObject() : this("New Game Object") { }
 
         public Transform transform => (Transform)components[0];
-        public GameObject gameObject => this;
         public bool activeSelf => active;
         public bool activeInHierarchy => active && (transform.parent is null || transform.parent.gameObject.activeInHierarchy);
 
@@ -124,7 +123,7 @@ namespace UnityEngine
         }
     }
 
-    public class Transform : Component, IEnumerable
+    public class Transform : Component
     {
         public Vector3 localPosition;
         public Vector3 localScale = Vector3.one;
@@ -134,9 +133,6 @@ namespace UnityEngine
 
         internal void Detach(Vector3 at) { parentTransform = null; localPosition = at; }
         public Transform root => parentTransform is null ? this : parentTransform.root;
-        public int childCount => children.Count;
-        public Transform GetChild(int i) => children[i];
-        public IEnumerator GetEnumerator() => children.ToList().GetEnumerator();
 
         public Transform parent
         {
