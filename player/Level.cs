@@ -61,25 +61,10 @@ public static partial class Scenes
         Button("CloseInventory", inventory, start.CloseMenu);
         Inventory(inventory);
 
-        var exit = Panel("SureToWantExit", ui);
-        start.SureToWantExit = exit;
-        Button("Yes", exit, start.PressYes);
-        Button("No", exit, start.CloseSureToWantToExitMenu);
-        texts.aysTitle = Label("ExitTitle", exit);
-        texts.aysContent = Label("ExitContent", exit);
-        texts.Yes = Label("YesText", exit);
-        texts.No = Label("NoText", exit);
-        exit.Hidden();
-
-        var refresh = Panel("SureToWantRefresh", ui);
-        start.SureToWantRefresh = refresh;
-        Button("YesR", refresh, start.PressYesR);
-        Button("NoR", refresh, start.CloseMenuToRefresh);
-        texts.aysTitleR = Label("RefreshTitle", refresh);
-        texts.aysContentR = Label("RefreshContent", refresh);
-        texts.YesR = Label("YesRText", refresh);
-        texts.NoR = Label("NoRText", refresh);
-        refresh.Hidden();
+        var exit = Dialog("SureToWantExit", ui, "Exit", "Yes", start.PressYes, "No", start.CloseSureToWantToExitMenu, out start.SureToWantExit);
+        (texts.aysTitle, texts.aysContent, texts.Yes, texts.No) = (exit[0], exit[1], exit[2], exit[3]);
+        var refresh = Dialog("SureToWantRefresh", ui, "Refresh", "YesR", start.PressYesR, "NoR", start.CloseMenuToRefresh, out start.SureToWantRefresh);
+        (texts.aysTitleR, texts.aysContentR, texts.YesR, texts.NoR) = (refresh[0], refresh[1], refresh[2], refresh[3]);
 
         var panel = Panel("SettingPanel", ui);
         start.SettingMenu = panel;

@@ -78,15 +78,19 @@ public static partial class Scenes
         language.Credit = Label("CreditText", main);
         language.ExitButton = Label("ExitText", main);
 
-        var sure = Panel("SureToWantExit", ui);
-        title.suretoWantExit = sure;
-        Button("Yes", sure, title.YesButton);
-        Button("No", sure, title.NoButton);
-        language.SureToHeader = Label("ExitTitle", sure);
-        language.SureToHeaderContent = Label("ExitContent", sure);
-        language.Yes = Label("YesText", sure);
-        language.No = Label("NoText", sure);
-        sure.Hidden();
+        var sure = Dialog("SureToWantExit", ui, "Exit", "Yes", title.YesButton, "No", title.NoButton, out title.suretoWantExit);
+        (language.SureToHeader, language.SureToHeaderContent, language.Yes, language.No) = (sure[0], sure[1], sure[2], sure[3]);
+    }
+
+    // an are-you-sure panel, hidden: its title, content, yes and no texts
+    static Text[] Dialog(string name, GameObject parent, string topic, string yes, System.Action onYes, string no, System.Action onNo, out GameObject panel)
+    {
+        panel = Panel(name, parent);
+        Button(yes, panel, onYes);
+        Button(no, panel, onNo);
+        var texts = new[] { Label(topic + "Title", panel), Label(topic + "Content", panel), Label(yes + "Text", panel), Label(no + "Text", panel) };
+        panel.Hidden();
+        return texts;
     }
 
     static void SettingMenu()
