@@ -135,28 +135,32 @@ public static partial class Scenes
         creator.DeleteMove = deleteMove.Hidden();
     }
 
-    // the ball's straight track runs along x at z = 0, with free platforms at x = 3 and 7
+    // the ball's straight track runs along x at z = 0, with free platforms at x = 1, 3, 7 and 9; a catapult
+    // there sends the ball along its column to the part on it, or back west to the crane
     static void Field()
     {
-        Floor(-2, 2.5f, -6, 6);
-        Floor(3.5f, 6.5f, -6, 6);
-        Floor(7.5f, 13, -6, 6);
-        foreach (float x in new[] { 3f, 7f })
+        float west = -5;
+        foreach (float x in new[] { 1f, 3f, 7f, 9f })
         {
-            Floor(x - 0.5f, x + 0.5f, -6, -1.5f);
-            Floor(x - 0.5f, x + 0.5f, 1.5f, 6);
+            float cut = x == 3 || x == 7 ? 1.5f : 0.5f;
+            Floor(west, x - 0.5f, -6, 6);
+            Floor(x - 0.5f, x + 0.5f, -6, -cut);
+            Floor(x - 0.5f, x + 0.5f, cut, 6);
+            west = x + 0.5f;
         }
+        Floor(west, 13, -6, 6);
         int n = 1;
-        foreach (float z in new[] { 0f, 1f, -1f })
-            foreach (float x in new[] { 3f, 7f })
-            {
-                var platform = Make("FreePlatform " + n, layer: 9).At(x, 0, z);
-                Make("Platform " + n++, platform, layer: 9).Box<BoxCollider>(1, 0.1f, 1).center = new Vector3(0, -0.05f, 0);
-            }
-        Wall(-2.5f, 0, 1, 14);
+        foreach (var (x, z) in new[] { (3f, 0f), (7f, 0f), (3f, 1f), (7f, 1f), (3f, -1f), (7f, -1f), (1f, 0f), (9f, 0f) })
+        {
+            var platform = Make("FreePlatform " + n, layer: 9).At(x, 0, z);
+            Make("Platform " + n++, platform, layer: 9).Box<BoxCollider>(1, 0.1f, 1).center = new Vector3(0, -0.05f, 0);
+        }
+        Wall(-5.5f, 0, 1, 14);
         Wall(13.5f, 0, 1, 14);
-        Wall(5.5f, -6.5f, 15, 1);
-        Wall(5.5f, 6.5f, 15, 1);
+        Wall(4, 6.5f, 19, 1);
+        // the opening at the end of column 3, where a ball sent south falls off
+        Wall(-1.75f, -6.5f, 7.5f, 1);
+        Wall(8.75f, -6.5f, 9.5f, 1);
 
         var ring = Make("Ring", tag: "Ring").At(5, 0.5f, 0);
         ring.Box<BoxCollider>(0.2f, 1.2f, 1.2f, true);
@@ -167,27 +171,28 @@ public static partial class Scenes
         goal.Add<GoalController>();
         Make("Stars", goal).Add<ParticleSystem>();
 
-        Parts.Spring().At(-1, 0, 4);
+        Parts.Crane().At(-3, 0, 0, 180);
         Parts.Fan().At(1, 0, 4);
+        Parts.GlassTube().At(1, 0, -3);
         Parts.Mud().At(3, 0, 4);
-        Parts.Glow().At(5, 0, 4);
-        Parts.Rubber().At(7, 0, 4);
-        Parts.Hole().At(9, 0, 4);
-        Parts.Trap().At(11, 0, 4);
-        Parts.Plume().At(-1, 0, -4);
-        Parts.GlassTube().At(1.5f, 0, -4);
         Parts.Water().At(3, 0, -4);
-        Parts.Switch().At(5, 0, -4);
+        Parts.Rubber().At(7, 0, 4);
         Parts.Magnet().At(7, 0, -4);
-        Parts.Barrier().At(9, 0, -4);
-        Parts.Teleporter2().At(11, 0, -4);
-        Parts.PowerUp().At(-1, 0, 5.5f);
-        Parts.Teleporter().At(1, 0, 5.5f);
-        Parts.Catapult().At(5, 0, 5.5f);
+        Parts.Hole().At(9, 0, 3);
+        Parts.Trap().At(9, 0, 4);
         Parts.LightGlass().At(9, 0, 5.5f);
-        Parts.Billboard().At(11, 0, 5.5f);
-        Parts.Crane().At(-0.5f, 0, -2.5f);
-        Parts.Conveyor().At(9, 0, -5.5f);
+        Parts.Glow().At(9, 0, -5);
+
+        Parts.Spring().At(-4, 0, 5);
+        Parts.PowerUp().At(-2, 0, 5);
+        Parts.Plume().At(-4, 0, -5);
+        Parts.Teleporter().At(-2, 0, -5);
+        Parts.Catapult().At(5, 0, 5);
+        Parts.Switch().At(5, 0, -4);
+        Parts.Barrier().At(5, 0, -5.5f);
+        Parts.Teleporter2().At(11, 0, -5);
+        Parts.Billboard().At(11, 0, 5);
+        Parts.Conveyor().At(12, 0, 5);
     }
 
     static void Floor(float x0, float x1, float z0, float z1) =>

@@ -185,8 +185,15 @@ public static class Parts
         tube.SecondSide = Edge("SecondSide", root, "GlassEdgeSecond", -1, 0, middle);
         tube.MainEnd = End("MainEnd", root, -1.4f, 0, middle);
         tube.SecondEnd = End("SecondEnd", root, 0, 1.4f, middle);
+        // the tube's curve from the main side (north) to the second side (west), held as its mesh would hold it
+        Pane(root, 0.6f, 0.5f, 0.2f, 2);
+        Pane(root, -0.5f, -0.6f, 2, 0.2f);
+        Pane(root, -1, 1, 1, 1);
         return root;
     }
+
+    static void Pane(GameObject tube, float x, float z, float width, float depth) =>
+        Make("GlassPane", tube).At(x, 0.5f, z).Box<BoxCollider>(width, 1, depth);
 
     static GameObject Edge(string name, GameObject tube, string tag, float x, float z, GameObject middle)
     {

@@ -90,7 +90,9 @@ public static class Program
             Console.WriteLine("no object " + name);
             return;
         }
-        Console.WriteLine(go.name + ": " + (go.activeInHierarchy ? "active" : "inactive") + ", at " + go.transform.position);
+        Console.WriteLine(go.name + ": " + (go.activeInHierarchy ? "active" : "inactive") + ", at " + go.transform.position + ", turned " + go.transform.eulerAngles);
+        var renderer = go.GetComponent<Renderer>();
+        if (renderer) Console.WriteLine("  texture offset " + renderer.material.GetTextureOffset("_MainTex"));
         foreach (var script in go.GetComponents<MonoBehaviour>())
             foreach (var field in script.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly))
                 Console.WriteLine("  " + script.GetType().Name + "." + field.Name + " = " + Describe(field.GetValue(script)));

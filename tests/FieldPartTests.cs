@@ -7,6 +7,14 @@ using static Game;
 // the other parts of the field
 public class FieldPartTests
 {
+    [Fact]
+    public void FanOnColumnOneTurnsTheBallWest()
+    {
+        Catapult(7, 1);
+        WaitUntil(() => Ball.turn == 1);
+        Assert.Equal(3.3f, Ball.transform.position.z, 1);
+    }
+
     [Theory]
     [InlineData(0, 1)]
     [InlineData(90, 3)]
@@ -37,6 +45,15 @@ public class FieldPartTests
         var magnet = Roll("Magnet", Parts.Magnet, angle).GetComponentInChildren<AudioSource>();
         WaitUntil(() => magnet.isPlaying);
         Assert.Equal(turn, Ball.turn);
+    }
+
+    [Fact]
+    public void MagnetOnColumnSevenTurnsTheBallEastWithItsSound()
+    {
+        Catapult(2, 3);
+        var magnet = Get<AudioSource>("Magnet");
+        WaitUntil(() => magnet.isPlaying);
+        Assert.Equal(2, Ball.turn);
         Assert.Equal("Magnet", magnet.clip.name);
     }
 
@@ -52,20 +69,34 @@ public class FieldPartTests
     [Fact]
     public void CraneStopsTheBallCarriesItToTheFarBaseAndResets()
     {
-        var crane = Roll("Crane", Parts.Crane);
-        var hook = Child(crane, "CraneBallAttacher");
+        Catapult(1, 0);
         WaitUntil(() => Ball.turn == 15);
-        Run("wait 0.1");
-        Assert.Equal(2, hook.GetComponent<CraneBallAttachController>().Turn);
+        var crane = Find("Field_Crane");
+        var hook = Child(crane, "CraneBallAttacher");
+        Assert.Equal(1, hook.GetComponent<CraneBallAttachController>().Turn);
         Assert.True(crane.GetComponent<Animator>().GetBool("isColidMinus"));
         var far = Child(crane, "CraneBaseRight");
         Assert.True(far.activeSelf);
         Assert.False(Child(crane, "CraneRight").activeSelf);
+        // the crane's animation, which has no clip here, carries the hook to the far base
         hook.transform.position = far.transform.position;
-        WaitUntil(() => Ball.turn == 2, 1);
+        WaitUntil(() => Ball.turn == 1, 1);
         Assert.Null(Ball.transform.parent);
         WaitUntil(() => !far.activeSelf, 2);
         Assert.True(Child(crane, "CraneRight").activeSelf);
+    }
+
+    [Fact]
+    public void GlassTubeTakesTheBallRoundItsCurveThenResets()
+    {
+        Catapult(7, 3);
+        var tube = Find("Field_GlassTube");
+        WaitUntil(() => Ball.turn == 8);
+        Assert.False(Child(tube, "MainSide").activeSelf);
+        WaitUntil(() => Ball.turn == 1);
+        Assert.Equal(-3, Ball.transform.position.z, 1);
+        WaitUntil(() => Child(tube, "MainSide").activeSelf);
+        Assert.False(Child(tube, "MainEnd").activeSelf);
     }
 
     [Theory]
@@ -97,25 +128,35 @@ public class FieldPartTests
     }
 
     [Theory]
-    [InlineData("Mud", 0f, true)]
-    [InlineData("Water", 0.8f, true)]
-    [InlineData("Rubber", 0f, false)]
-    public void PlatesTakeThrustAndAStoppedBallStopsAfterLeaving(string plate, float thrust, bool splash)
+    [InlineData("Mud", 1, true)]
+    [InlineData("Rubber", 2, false)]
+    public void MudAndRubberTakeTheThrustAndTheBallStopsAfterLeaving(string plate, int platform, bool splash)
     {
-        var part = Roll(plate, plate == "Mud" ? Parts.Mud : plate == "Water" ? Parts.Water : Parts.Rubber);
+        Catapult(platform, 1);
+        var part = Find("Field_" + plate);
         var sound = part.GetComponent<AudioSource>();
         WaitUntil(() => sound.isPlaying);
-        Assert.Equal(thrust, Ball.thrust, 3);
+        Assert.Equal(0, Ball.thrust);
         Assert.Equal(plate, sound.clip.name);
         Assert.Equal(splash, part.GetComponentInChildren<ParticleSystem>()?.isPlaying == true);
         Run("wait 2.5");
-        Assert.Equal(thrust == 0, Ball.turn == 15);
+        Assert.Equal(15, Ball.turn);
+    }
+
+    [Fact]
+    public void WaterSlowsTheBallWithItsSplash()
+    {
+        Catapult(1, 3);
+        var water = Find("Field_Water");
+        WaitUntil(() => water.GetComponent<AudioSource>().isPlaying);
+        Assert.Equal(0.8f, Ball.thrust, 3);
+        Assert.True(water.GetComponentInChildren<ParticleSystem>().isPlaying);
     }
 
     [Fact]
     public void GlowHidesAndFreezesASlowBallThenRestartsTheLevel()
     {
-        Roll("Glow", Parts.Glow);
+        Catapult(8, 3);
         var ball = Get<MeshRenderer>("Ball_1");
         WaitUntil(() => !ball.enabled);
         Assert.Equal(0, Ball.thrust);
@@ -126,22 +167,19 @@ public class FieldPartTests
     }
 
     [Fact]
-    public void HoleSoundsAndTrapPlaysAndPushes()
-    {
-        OpenLevelWith("HoleAndTrap", () => GameObject.Find("Ball_Default").transform.position = new Vector3(7.5f, 0.5f, 4));
-        Run("click CloseDescription", "click Play");
-        WaitUntil(() => Get<AudioSource>("Field_Hole").isPlaying);
-        WaitUntil(() => Get<Animation>("Field_Trap").isPlaying);
-        Assert.Equal(new Vector3(0, 0, 1), Ball.rb.velocity);
-    }
-
-    [Fact]
-    public void LightGlassLogsTheTouchingBall()
+    public void HoleSoundsTrapPlaysAndPushesAndLightGlassLogs()
     {
         var log = new StringWriter();
         var output = Console.Out;
         Console.SetOut(log);
-        try { Roll("LightGlass", Parts.LightGlass); Run("wait 1.5"); }
+        try
+        {
+            Catapult(8, 1);
+            WaitUntil(() => Get<AudioSource>("Field_Hole").isPlaying);
+            WaitUntil(() => Get<Animation>("Field_Trap").isPlaying);
+            Assert.Equal(new Vector3(0, 0, 1), Ball.rb.velocity);
+            Run("wait 1");
+        }
         finally { Console.SetOut(output); }
         Assert.Contains("Glowing Effect Comming Soon", log.ToString());
     }

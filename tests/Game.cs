@@ -52,6 +52,16 @@ public static class Game
         return placed;
     }
 
+    // the player's level with a catapult on a free platform, turned 90 degrees `turns` times, and Play
+    public static void Catapult(int platform, int turns)
+    {
+        Open("Level1");
+        Run("click CloseDescription", "click OpenInventory", "click Catapult", "point Platform " + platform, "wait 0.1", "press");
+        if (turns > 0) Run("point Field_Catapult_2(Clone)", "press");
+        for (int i = 0; i < turns; i++) Run("press 1");
+        Run("click Play");
+    }
+
     static readonly System.Collections.Generic.HashSet<string> levels = new System.Collections.Generic.HashSet<string>();
 
     public static void Run(params string[] commands)

@@ -150,17 +150,13 @@ public class PlayTests
         Assert.True(Find("Play").activeSelf);
     }
 
-    [Theory]
-    [InlineData(-4)]
-    [InlineData(9)]
-    public void BallOutOfTheFieldRestarts(float height)
+    [Fact]
+    public void BallFallingOffTheFieldRestarts()
     {
-        Open("Level1");
-        Run("click Play", "wait 0.5");
-        Ball.transform.position = new Vector3(2, height, 0);
-        Wait(0.02f);
+        Catapult(1, 3);
+        WaitUntil(() => Ball.transform.position.y < -1);
+        WaitUntil(() => !Ball.islevelPlayable, 1);
         Assert.Equal(new Vector3(0, 0.5f, 0), Ball.transform.position);
-        Assert.False(Ball.islevelPlayable);
     }
 
     [Fact]
@@ -211,12 +207,12 @@ public class PlayTests
     [Fact]
     public void WallStopsTheBallWithTheHitSound()
     {
-        OpenLevelWith("WallOnTrack", () => Scenes.Wall(2.5f, 0, 0.5f, 1));
-        Run("click Play", "wait 2");
-        Assert.Equal(0, Ball.thrust);
+        Catapult(7, 1);
+        WaitUntil(() => Ball.thrust == 0);
         Assert.True(Ball.GetComponents<AudioSource>()[0].isPlaying);
         float x = Ball.transform.position.x;
         Run("wait 1");
         Assert.Equal(x, Ball.transform.position.x, 3);
+        Assert.Equal(-4.5f, x, 1);
     }
 }

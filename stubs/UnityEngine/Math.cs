@@ -7,6 +7,7 @@ namespace UnityEngine
     {
         public float x, y;
         public Vector2(float x, float y) { this.x = x; this.y = y; }
+        public override string ToString() => $"({x:F1}, {y:F1})";
     }
 
     public struct Vector3

@@ -224,7 +224,7 @@ namespace UnityEngine
             return new Vector3(Wrap((float)Math.Round(x * d, 3)), Wrap((float)Math.Round(y * d, 3)), Wrap((float)Math.Round(z * d, 3)));
         }
 
-        static float Wrap(float a) { a %= 360; return a < 0 ? a + 360 : a; }
+        static float Wrap(float a) { a %= 360; return a < 0 ? a + 360 : a + 0f; }
     }
 
     public class RectTransform : Transform
