@@ -42,6 +42,14 @@ public static class Build
         return parent == null ? go : go.Under(parent);
     }
 
+    public static GameObject Place(this GameObject go, float x, float y, float width, float height)
+    {
+        var rect = (RectTransform)go.transform;
+        rect.anchoredPosition = new Vector2(x, y);
+        rect.sizeDelta = new Vector2(width, height);
+        return go;
+    }
+
     public static Text Label(string name, GameObject parent) => Panel(name, parent).Add<Text>();
 
     public static Button Button(string name, GameObject parent, Action onClick)

@@ -5,7 +5,7 @@ using static Build;
 
 public static partial class Scenes
 {
-    public static void Level(int number)
+    public static void Level()
     {
         var camera = Make("Main Camera", tag: "MainCamera").At(0, 20, 0);
         camera.transform.localEulerAngles = new Vector3(90, 0, 0);
@@ -73,7 +73,6 @@ public static partial class Scenes
 
         var desc = Panel("DescriptionPanel", ui);
         description.DescComponent = desc;
-        description.LevelNumber = number;
         description.DescrptionIndexInCSv = 36;
         description.Description = Label("DescriptionText", desc);
         Button("CloseDescription", desc, description.CloseDescriptionMenu);
@@ -111,7 +110,6 @@ public static partial class Scenes
         creator.partPlume = Parts.Prefabs[3];
         creator.partTeleporter = Parts.Prefabs[4];
         creator.partCatapult = Parts.Prefabs[5];
-        creator.partSet = (RectTransform)Panel("PartSet", inventory).transform;
         creator.isSwitchPart = creator.isPowerUpPart = creator.isJumpPart = creator.isPlumePart = true;
         creator.isTeleporterPart = creator.isCatapult = true;
         creator.Switchpart = creator.PowerUpPart = creator.Jumppart = creator.Plumepart = 1;

@@ -10,8 +10,8 @@ public static partial class Scenes
     public static void Register()
     {
         Engine.SetLayer(9, "Platforms");
-        Engine.SetDisplayModes(new Resolution { width = 1920, height = 1080 }, new Resolution { width = 1280, height = 720 },
-            new Resolution { width = 1024, height = 768 });
+        Engine.SetDisplayModes(new Resolution { width = 1024, height = 768 }, new Resolution { width = 1280, height = 720 },
+            new Resolution { width = 1920, height = 1080 });
         Engine.mousePosition = new Vector3(Screen.width / 2f, Screen.height / 2f, 0);
         Parts.MakePrefabs();
         Engine.RegisterScene("SplashScreen", SplashScreen);
@@ -21,10 +21,7 @@ public static partial class Scenes
         Engine.RegisterScene("World1", World1);
         Engine.RegisterScene("Credit", Credit);
         for (int i = 1; i <= Levels; i++)
-        {
-            int number = i;
-            Engine.RegisterScene("Level" + i, () => Level(number));
-        }
+            Engine.RegisterScene("Level" + i, Level);
     }
 
     static void SplashScreen()
@@ -135,8 +132,8 @@ public static partial class Scenes
         for (int i = 1; i <= Levels; i++)
         {
             string number = i.ToString();
-            Button("Level " + i, view, () => select.Selectlevel(number));
-            if (i > 1) Panel("LockedLevel " + i, view).Add<Image>();
+            Button("Level " + i, view, () => select.Selectlevel(number)).gameObject.Place(i * 100, 0, 80, 80);
+            if (i > 1) Panel("LockedLevel " + i, view).Place(i * 100, 0, 80, 80).Add<Image>();
         }
     }
 

@@ -38,7 +38,7 @@ public static class Game
     public static void OpenLevelWith(string name, System.Action field)
     {
         Boot();
-        if (levels.Add(name)) Engine.RegisterScene(name, () => { Scenes.Level(1); field(); });
+        if (levels.Add(name)) Engine.RegisterScene(name, () => { Scenes.Level(); field(); });
         Open(name);
     }
 

@@ -1,3 +1,4 @@
+using System.Reflection;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -52,7 +53,8 @@ public class MenuTests
         Assert.Equal("종료", Text("ExitText"));
         Assert.True(Get<AudioSource>("BackGroundMusic").isPlaying);
         Assert.Equal(0.4f, AudioListener.volume);
-        Assert.Equal(0, GUI.color.a);
+        var fade = Object.FindObjectOfType<FaddingScene>();
+        Assert.Equal(0f, typeof(FaddingScene).GetField("alpha", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(fade));
     }
 
     [Fact]
@@ -76,8 +78,9 @@ public class MenuTests
         Run("click No");
         Assert.True(Find("MainPanel").activeSelf);
         Run("click Exit", "click Yes");
-        Assert.True(Engine.quit);
+        bool quit = Engine.quit;
         Engine.quit = false;
+        Assert.True(quit);
     }
 
     [Fact]
@@ -108,17 +111,21 @@ public class SettingAndMapTests
     [Fact]
     public void SettingsStepLanguageQualityResolutionAndSaveVolumes()
     {
-        Open("StartScreen");
+        Open("StartScreen", () => { PlayerPrefs.SetInt("LanguageIteam", 2); PlayerPrefs.SetFloat("MusicVolume", 0.7f); });
+        Run("click Setting", "click Close");
+        Assert.Equal(1920, PlayerPrefs.GetInt("CurrentWidth"));
+        Assert.Equal(0.7f, PlayerPrefs.GetFloat("MusicVolume"));
         Run("click Setting", "wait 0.1");
         Assert.Equal("1920X1080", Text("ResolutionText"));
+        Assert.Equal("한국어", Text("LanguageText"));
+        Run("click PreviousLanguage", "click PreviousLanguage", "wait 0.1");
+        Assert.Equal(1, PlayerPrefs.GetInt("LanguageIteam"));
+        Assert.Equal("Settings", Text("Options"));
         Run("click NextLanguage", "click NextLanguage", "wait 0.1");
         Assert.Equal(2, PlayerPrefs.GetInt("LanguageIteam"));
         Assert.Equal("설정", Text("Options"));
-        Assert.Equal("한국어", Text("LanguageText"));
-        Run("click PreviousLanguage", "click PreviousLanguage");
-        Assert.Equal(1, PlayerPrefs.GetInt("LanguageIteam"));
         Run("click PreviousQuality", "click PreviousQuality");
-        Assert.Equal("Low", Text("QualityText"));
+        Assert.Equal("낮음", Text("QualityText"));
         Assert.Equal(0, QualitySettings.GetQualityLevel());
         Run("click NextResolution", "click PreviousResolution");
         Assert.Equal("1280X720", Text("ResolutionText"));
@@ -139,6 +146,8 @@ public class SettingAndMapTests
         Assert.True(Find("LockedLevel 3").activeSelf);
         Assert.Equal("Finished", Get<Image>("Level 1").sprite.name);
         Assert.Equal(0.25f, Object.FindObjectOfType<ScrollRect>().horizontalNormalizedPosition);
+        Run("click Level 3");
+        Assert.Equal("World1", Scene);
         Run("click Level 2");
         Assert.Equal("Level2", Scene);
         Open("World1");

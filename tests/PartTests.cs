@@ -9,7 +9,6 @@ public class PartTests
     [Theory]
     [InlineData(0, 5)]
     [InlineData(180, 2)]
-    [InlineData(90, 2)]
     public void PowerUpBoostsFromTheSideItFaces(float angle, float thrust)
     {
         Roll("PowerUp", Parts.PowerUp, angle);

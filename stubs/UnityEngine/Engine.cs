@@ -27,10 +27,11 @@ namespace UnityEngine
 
         public static void RegisterScene(string name, Action build) => scenes.Add((name, build));
         public static void SetLayer(int index, string name) => layers[name] = index;
+        // lowest first, as Unity lists them; the screen starts at the highest
         public static void SetDisplayModes(params Resolution[] modes)
         {
             displayModes = modes;
-            Screen.SetResolution(modes[0].width, modes[0].height, true);
+            Screen.SetResolution(modes[modes.Length - 1].width, modes[modes.Length - 1].height, true);
         }
 
         public static void LoadFirstScene() => Load(0);
@@ -45,17 +46,27 @@ namespace UnityEngine
         public static bool Click(string name)
         {
             var button = Active().Where(g => g.name == name).Select(g => g.GetComponent<UI.Button>())
-                .FirstOrDefault(b => b && b.interactable);
+                .FirstOrDefault(b => b && b.interactable && !Covered(b.transform));
             if (!button) return false;
+            StartDue();
             button.onClick.Invoke();
             RunFrame();
             return true;
+        }
+
+        // an image drawn after a button under the same parent, over its middle, takes the pointer
+        static bool Covered(Transform button)
+        {
+            var siblings = button.parent?.children ?? new List<Transform>();
+            return siblings.Skip(siblings.IndexOf(button) + 1).Any(t => t is RectTransform r && t.gameObject.activeInHierarchy
+                && t.GetComponent<UI.Image>() && !t.GetComponent<UI.Button>() && r.Covers(((RectTransform)button).anchoredPosition));
         }
 
         public static bool SetScrollbar(string name, float value)
         {
             var bar = GameObject.Find(name)?.GetComponent<UI.Scrollbar>();
             if (!bar) return false;
+            StartDue();
             bar.value = value;
             return true;
         }
@@ -72,8 +83,7 @@ namespace UnityEngine
         public static void RunFrame()
         {
             frame++;
-            foreach (var b in Behaviours())
-                if (b.awoken && !b.started && b.enabled) { b.started = true; Send(b, "Start"); }
+            StartDue();
             Broadcast("FixedUpdate");
             Physics.Step();
             Broadcast("Update");
@@ -87,6 +97,13 @@ namespace UnityEngine
             lastKeys = keys; lastButtons = buttons;
             keys = new HashSet<KeyCode>(); buttons = new HashSet<int>(); scroll = 0;
             if (pendingLoad >= 0) Load(pendingLoad);
+        }
+
+        // Unity starts a script before any input reaches it
+        static void StartDue()
+        {
+            foreach (var b in Behaviours())
+                if (b.awoken && !b.started && b.enabled) { b.started = true; Send(b, "Start"); }
         }
 
         internal static void RequestLoad(int index)

@@ -147,7 +147,6 @@ namespace UnityEngine
 
     public class Camera : Behaviour
     {
-        public bool orthographic = true;
         public float orthographicSize = 5;
         public float depth;
         public static Camera main => Engine.Active().Where(g => g.tag == "MainCamera").Select(g => g.GetComponent<Camera>()).FirstOrDefault(c => c && c.enabled);
@@ -215,8 +214,6 @@ namespace UnityEngine
         public void SetFloat(string name, float value) => values[name] = value;
         public void SetInt(string name, int value) => values[name] = value;
         public void SetTextureOffset(string name, Vector2 value) => values[name] = value;
-        public float GetFloat(string name) => values.TryGetValue(name, out var v) ? Convert.ToSingle(v) : 0;
-        public int GetInt(string name) => values.TryGetValue(name, out var v) ? Convert.ToInt32(v) : 0;
         public Vector2 GetTextureOffset(string name) => values.TryGetValue(name, out var v) ? (Vector2)v : default;
         internal Material Copy() { var m = new Material { name = name }; foreach (var p in values) m.values[p.Key] = p.Value; return m; }
     }

@@ -23,16 +23,12 @@ namespace UnityEngine
     public struct RaycastHit
     {
         public Collider collider;
-        public Vector3 point;
-        public float distance;
         public Transform transform => collider.attachedRigidbody ? collider.attachedRigidbody.transform : collider.transform;
     }
 
     public class Collision
     {
-        public Collider collider;
         public GameObject gameObject;
-        public Transform transform => gameObject.transform;
     }
 
     public class Rigidbody : Component
@@ -63,11 +59,10 @@ namespace UnityEngine
 
     public class SphereCollider : Collider
     {
-        public Vector3 center;
         public float radius = 0.5f;
         internal override bool Sphere(out Vector3 c, out float r)
         {
-            c = transform.TransformPoint(center);
+            c = transform.position;
             Vector3 s = transform.lossyScale;
             r = radius * Math.Max(Math.Abs(s.x), Math.Max(Math.Abs(s.y), Math.Abs(s.z)));
             return true;
@@ -114,7 +109,7 @@ namespace UnityEngine
                 if ((layerMask & (1 << c.gameObject.layer)) != 0 && Cast(c, ray, out float t) && t <= best)
                 {
                     best = t;
-                    hit = new RaycastHit { collider = c, distance = t, point = ray.GetPoint(t) };
+                    hit = new RaycastHit { collider = c };
                 }
             return hit.collider != null;
         }
@@ -239,7 +234,7 @@ namespace UnityEngine
         static void Deliver(Collider self, Collider other, bool trigger, string phase)
         {
             object arg = trigger ? (object)other
-                : new Collision { collider = other, gameObject = other.attachedRigidbody ? other.attachedRigidbody.gameObject : other.gameObject };
+                : new Collision { gameObject = other.attachedRigidbody ? other.attachedRigidbody.gameObject : other.gameObject };
             var body = self.attachedRigidbody;
             var targets = new List<GameObject> { self.gameObject };
             if (body && body.gameObject != self.gameObject) targets.Add(body.gameObject);

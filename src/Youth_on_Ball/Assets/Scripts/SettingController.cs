@@ -28,7 +28,7 @@ public class SettingController : MonoBehaviour {
         }
         
         langTotal = PlayerPrefs.GetInt("TotalLang");
-        languageInt = 1;
+        languageInt = languageName;
         quality = new string[2];
         quality[0] = CSVParsing.languageList[languageName][34];
         quality[1] = CSVParsing.languageList[languageName][35];
