@@ -31,7 +31,8 @@ namespace UnityEngine
         public static void SetDisplayModes(params Resolution[] modes)
         {
             displayModes = modes;
-            Screen.SetResolution(modes[modes.Length - 1].width, modes[modes.Length - 1].height, true);
+            var highest = modes[modes.Length - 1];
+            Screen.SetResolution(highest.width, highest.height, true);
         }
 
         public static void LoadFirstScene() => Load(0);
@@ -58,8 +59,9 @@ namespace UnityEngine
         static bool Covered(Transform button)
         {
             var siblings = button.parent?.children ?? new List<Transform>();
+            var middle = ((RectTransform)button).anchoredPosition;
             return siblings.Skip(siblings.IndexOf(button) + 1).Any(t => t is RectTransform r && t.gameObject.activeInHierarchy
-                && t.GetComponent<UI.Image>() && !t.GetComponent<UI.Button>() && r.Covers(((RectTransform)button).anchoredPosition));
+                && t.GetComponent<UI.Image>() && !t.GetComponent<UI.Button>() && r.Covers(middle));
         }
 
         public static bool SetScrollbar(string name, float value)
