@@ -207,7 +207,7 @@ public static class Parts
     {
         var end = Make(name, tube).At(x, 0.5f, z);
         end.Box<BoxCollider>(0.3f, 1, 0.3f, true);
-        end.Add<GlassEdgeMainSecond>().Glass = middle;
+        end.Add<GlassEdgeMainSecondController>().Glass = middle;
         return end.Hidden();
     }
 

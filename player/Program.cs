@@ -14,7 +14,8 @@ public static class Program
         Engine.LoadFirstScene();
         string line;
         while (!Engine.quit && (line = Console.ReadLine()) != null)
-            Run(line.Trim());
+            try { Run(line.Trim()); }
+            catch (Exception e) when (e is FormatException || e is IndexOutOfRangeException || e is InvalidOperationException) { Run("?"); }
     }
 
     public static void Run(string line)

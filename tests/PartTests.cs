@@ -22,7 +22,10 @@ public class PartTests
         var spring = Roll("Spring", Parts.Spring).GetComponentInChildren<Animator>();
         WaitUntil(() => spring.GetBool("hitSpring"));
         Assert.True(Ball.rb.velocity.y > 3);
-        Run("wait 0.7");
+        float rising = Ball.rb.velocity.y;
+        Run("wait 0.02");
+        Assert.Equal(rising - 9.81f * 0.02f, Ball.rb.velocity.y, 3);
+        Run("wait 0.68");
         Assert.False(spring.GetBool("hitSpring"));
         Assert.True(Ball.transform.position.y > 0.6f);
     }
@@ -68,8 +71,12 @@ public class PartTests
     {
         Roll("Switch", Parts.Switch, 270);
         Run("wait 2.5");
-        Assert.False(Get<Animator>("Field_Barrier").GetBool("isSwitchOn"));
+        var barrier = Get<Animator>("Field_Barrier");
+        Assert.False(barrier.GetBool("isSwitchOn"));
         Assert.True(Ball.transform.position.x < 1.5f);
+        Ball.transform.position = new Vector3(2.6f, 0.5f, 0);
+        Run("wait 0.04");
+        Assert.True(barrier.GetBool("isSwitchOn"));
     }
 
     [Fact]

@@ -118,6 +118,7 @@ namespace UnityEngine
             if (Engine.Step(co)) Engine.coroutines.Add(co);
             return co;
         }
+        public void StopAllCoroutines() => Engine.coroutines.RemoveAll(c => c.owner == this);
     }
 
     public class Transform : Component

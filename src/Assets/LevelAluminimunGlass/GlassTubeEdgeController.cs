@@ -23,7 +23,7 @@ public class GlassTubeEdgeController : MonoBehaviour {
 			FirstTime=false;
 			if(this.gameObject.tag=="GlassEdgeMiddle"){
 				bcObj.rb.constraints=RigidbodyConstraints.None;
-				if(this.gameObject.transform.eulerAngles.y==0){
+				if(Mathf.RoundToInt(this.gameObject.transform.eulerAngles.y) % 360 == 0){
 					FirstSideFun();
 					Angle = 0;
 
@@ -50,7 +50,7 @@ public class GlassTubeEdgeController : MonoBehaviour {
 			}
 			if(this.gameObject.tag=="Field_RailCurve"){
 				bcObj.rb.constraints=RigidbodyConstraints.None;
-				if(this.gameObject.transform.eulerAngles.y == 0){
+				if(Mathf.RoundToInt(this.gameObject.transform.eulerAngles.y) % 360 == 0){
 					SecondSideFun();
 					Angle = 0;
 

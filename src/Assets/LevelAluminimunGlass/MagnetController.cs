@@ -14,7 +14,7 @@ public class MagnetController : MonoBehaviour {
 	}
 	void OnCollisionStay(Collision col){
 		if(col.gameObject.tag=="Ball" && CheckThrust()){
-			if(this.gameObject.transform.eulerAngles.y==0){
+			if(Mathf.RoundToInt(this.gameObject.transform.eulerAngles.y) % 360 == 0){
 				source.Play();
 				bcObj.turn = 2;
 			}

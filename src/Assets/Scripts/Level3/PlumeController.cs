@@ -99,7 +99,7 @@ public class PlumeController : MonoBehaviour {
 			count++;
 		}
 		
-		if(Mathf.RoundToInt(gameObject.transform.eulerAngles.y) == 0 ||Mathf.RoundToInt(gameObject.transform.eulerAngles.y) == 180)
+		if(Mathf.RoundToInt(gameObject.transform.eulerAngles.y) % 360 == 0 ||Mathf.RoundToInt(gameObject.transform.eulerAngles.y) == 180)
 		{
 			if(side == "back")
 			{
@@ -134,7 +134,7 @@ public class PlumeController : MonoBehaviour {
 	
 	void AnimationPlayFunction()
 	{
-		if(Mathf.RoundToInt(gameObject.transform.eulerAngles.y) == 0)
+		if(Mathf.RoundToInt(gameObject.transform.eulerAngles.y) % 360 == 0)
 		{
 			if(side == "back")
 			{

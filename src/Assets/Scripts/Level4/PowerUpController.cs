@@ -97,7 +97,7 @@ public class PowerUpController : MonoBehaviour {
 		//For Left Power Up
 		if (side == "Left") 
 		{
-			if(Mathf.RoundToInt(gameObject.transform.eulerAngles.y) == 0)
+			if(Mathf.RoundToInt(gameObject.transform.eulerAngles.y) % 360 == 0)
 			{
 				bcObj.thrust = bcObj.thrust + 3;
 				StartCoroutine(WaitToReset (1));
@@ -107,7 +107,7 @@ public class PowerUpController : MonoBehaviour {
 				
 				if(bcObj.thrust >bcObj.initialThrust)
 				{
-					bcObj.thrust = bcObj.thrust;
+					bcObj.thrust = bcObj.initialThrust;
 					StartCoroutine(WaitToReset(1));
 				}
 				
@@ -116,11 +116,11 @@ public class PowerUpController : MonoBehaviour {
 		//For Right Power Up
 		if (side == "Right") 
 		{
-			if(Mathf.RoundToInt(gameObject.transform.eulerAngles.y) == 0)
+			if(Mathf.RoundToInt(gameObject.transform.eulerAngles.y) % 360 == 0)
 			{
 				if(bcObj.thrust >bcObj.initialThrust)
 				{
-					bcObj.thrust = bcObj.thrust;
+					bcObj.thrust = bcObj.initialThrust;
 					StartCoroutine(WaitToReset(1));
 				}
 				
@@ -144,7 +144,7 @@ public class PowerUpController : MonoBehaviour {
 			{
 				if(bcObj.thrust >bcObj.initialThrust)
 				{
-					bcObj.thrust = bcObj.thrust;
+					bcObj.thrust = bcObj.initialThrust;
 					StartCoroutine(WaitToReset(1));
 				}
 			}
@@ -162,7 +162,7 @@ public class PowerUpController : MonoBehaviour {
 			{
 				if(bcObj.thrust >bcObj.initialThrust)
 				{
-					bcObj.thrust = bcObj.thrust;
+					bcObj.thrust = bcObj.initialThrust;
 					StartCoroutine(WaitToReset(1));
 				}
 				

@@ -86,8 +86,11 @@ public class SplashScreen : MonoBehaviour {
 	void Update()
 	{
 		//press the Ignore button to start the lobby sooner
-		if(Input.GetKey(KeyCode.Escape) || Input.GetMouseButton(0))
+		if(!loadingNextLevel && (Input.GetKey(KeyCode.Escape) || Input.GetMouseButton(0)))
+		{
+			loadingNextLevel=true;
 			Application.LoadLevel(levelToLoad);
+		}
 		
 		switch (status)
 		{
@@ -121,9 +124,9 @@ public class SplashScreen : MonoBehaviour {
 				if(splashType==SplashType.LoadNextLevelThenFadeOut)
 				{
 					oldCam.depth = -1000; 
-					loadingNextLevel=true;
-					if(Application.levelCount>=1 && levelToLoad!=string.Empty)
+					if(!loadingNextLevel && Application.levelCount>=1 && levelToLoad!=string.Empty)
 						Application.LoadLevel(levelToLoad);
+					loadingNextLevel=true;
 				}
 			}
 			if(alpha < 0)

@@ -107,8 +107,8 @@ public class StartGameScript : MonoBehaviour {
 		
 		Screen.SetResolution(ResolutionScript.instance.resolutions[PlayerPrefs.GetInt("ResolIteam")].width,ResolutionScript.instance.resolutions[PlayerPrefs.GetInt("ResolIteam")].height,true);
 		
-		PlayerPrefs.SetInt ("CurrentWidth",Screen.currentResolution.width);
-		PlayerPrefs.SetInt ("CurrentHeight",Screen.currentResolution.height);
+		PlayerPrefs.SetInt ("CurrentWidth",ResolutionScript.instance.resolutions[PlayerPrefs.GetInt("ResolIteam")].width);
+		PlayerPrefs.SetInt ("CurrentHeight",ResolutionScript.instance.resolutions[PlayerPrefs.GetInt("ResolIteam")].height);
 	}
 	public void OpenCredit(){
 		UnityEngine.Application.LoadLevel ("Credit");

@@ -35,7 +35,7 @@ public float BeginFade(int direction)
     return (fadeSpeed);
 }
 
-    void OnlevelWasLoaded()
+    void OnLevelWasLoaded()
     {
         BeginFade(-1);
     }

@@ -224,8 +224,8 @@ public class SettingController : MonoBehaviour {
     {
         Application.LoadLevel("StartScreen");
         Screen.SetResolution(ResolutionScript.instance.resolutions[PlayerPrefs.GetInt("ResolIteam")].width, ResolutionScript.instance.resolutions[PlayerPrefs.GetInt("ResolIteam")].height, true);
-        PlayerPrefs.SetInt("CurrentWidth", Screen.currentResolution.width);
-        PlayerPrefs.SetInt("CurrentHeight", Screen.currentResolution.height);
+        PlayerPrefs.SetInt("CurrentWidth", ResolutionScript.instance.resolutions[PlayerPrefs.GetInt("ResolIteam")].width);
+        PlayerPrefs.SetInt("CurrentHeight", ResolutionScript.instance.resolutions[PlayerPrefs.GetInt("ResolIteam")].height);
 
         PlayerPrefs.SetFloat("MusicVolume", sbMusic.value);
     }

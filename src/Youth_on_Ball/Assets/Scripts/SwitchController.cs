@@ -88,7 +88,7 @@ public class SwitchController : MonoBehaviour {
         // y축 회전값이 0일때가 디폴트 방향이다
         // 디폴트 방향에서 뒤로 나오는 레이가 통과 될 시 스위치 on
 
-        if(Mathf.RoundToInt(this.gameObject.transform.eulerAngles.y) == 0)
+        if(Mathf.RoundToInt(this.gameObject.transform.eulerAngles.y) % 360 == 0)
         {
             if(side == "back")
             {
@@ -159,6 +159,7 @@ public class SwitchController : MonoBehaviour {
                 this.gameObject.GetComponent<MeshCollider>().enabled = false;
             }
         }
+        isSwitch = !this.gameObject.GetComponent<MeshCollider>().enabled;
     }
 
     IEnumerator Wait(int duration)

@@ -154,7 +154,7 @@ public class TeleporterController : MonoBehaviour {
         }
 
         Vector3 v = new Vector3 (Mathf.Round(abcd.x),abcd.y, Mathf.Round(abcd.z));
-        MainBall.transform.position = Vector3.Lerp(MainBall.transform.position, v, Time.deltaTime * 5f);
+        MainBall.transform.position = v;
 
         mt.material.SetFloat("_Mode", 3.0f);
         mt.material.SetInt("_ZWrite", 0);

@@ -44,32 +44,32 @@ public class BallController : MonoBehaviour
     private void FixedUpdate()
     {
         Vector3 defaultThrust;
-        defaultThrust = new Vector3(thrust, transform.position.y, transform.position.z);
+        defaultThrust = new Vector3(thrust, 0, 0);
         //For Turns
         switch (turn)
         {
             case 15: rb.constraints = RigidbodyConstraints.FreezeAll; break;
 
-            case 6: Vector3 Right = new Vector3(Mathf.RoundToInt(transform.position.x), transform.position.y, Mathf.RoundToInt(thrust));
+            case 6: Vector3 Right = new Vector3(0, 0, Mathf.RoundToInt(thrust));
                 rb.AddForce(Right); break;
-            case 7: Vector3 Up = new Vector3(Mathf.RoundToInt(thrust), transform.position.y, Mathf.RoundToInt(transform.position.z));
+            case 7: Vector3 Up = new Vector3(Mathf.RoundToInt(thrust), 0, 0);
                 rb.AddForce(Up); break;
             case 8: 
-                Vector3 Down = new Vector3(Mathf.RoundToInt(-thrust), transform.position.y, Mathf.RoundToInt(transform.position.z));
+                Vector3 Down = new Vector3(Mathf.RoundToInt(-thrust), 0, 0);
                 rb.AddForce(Down); break;
             case 5: 
-                Vector3 Left = new Vector3(Mathf.RoundToInt(transform.position.x), transform.position.y, -thrust);
+                Vector3 Left = new Vector3(0, 0, -thrust);
                 rb.AddForce(Left); break;
             
                 case 4:
                 rb.constraints = RigidbodyConstraints.None;
                 rb.constraints = RigidbodyConstraints.FreezePositionX;
-                Vector3 down = new Vector3(Mathf.RoundToInt(transform.position.x), transform.position.y, Mathf.RoundToInt(-thrust));
+                Vector3 down = new Vector3(0, 0, Mathf.RoundToInt(-thrust));
                 Vector3 pos = new Vector3(Mathf.Round(transform.position.x), transform.position.y, transform.position.z);
                 rb.transform.position = Vector3.Lerp(rb.transform.position, pos, Time.deltaTime * 2);
                 rb.AddForce(down);
                 break;
-            case 3: Vector3 top = new Vector3(Mathf.RoundToInt(transform.position.x), transform.position.y, Mathf.RoundToInt(thrust));
+            case 3: Vector3 top = new Vector3(0, 0, Mathf.RoundToInt(thrust));
                 rb.constraints = RigidbodyConstraints.None;
                 rb.constraints = RigidbodyConstraints.FreezePositionX;
                 Vector3 v3 = new Vector3(Mathf.Round(transform.position.x), transform.position.y, transform.position.z);
@@ -78,7 +78,7 @@ public class BallController : MonoBehaviour
                 break;
 
 
-                case 2: Vector3 right = new Vector3(Mathf.RoundToInt(thrust), transform.position.y, Mathf.RoundToInt(transform.position.z));
+                case 2: Vector3 right = new Vector3(Mathf.RoundToInt(thrust), 0, 0);
                 rb.constraints = RigidbodyConstraints.None;
                 rb.constraints = RigidbodyConstraints.FreezePositionZ;
                 Vector3 v = new Vector3(transform.position.x, transform.position.y, Mathf.Round(transform.position.z));
@@ -86,7 +86,7 @@ public class BallController : MonoBehaviour
                 rb.AddForce(right);
                 break;
 
-                case 1: Vector3 front = new Vector3(Mathf.RoundToInt(-thrust), transform.position.y, Mathf.RoundToInt(transform.position.z));
+                case 1: Vector3 front = new Vector3(Mathf.RoundToInt(-thrust), 0, 0);
                 rb.constraints = RigidbodyConstraints.None;
                 rb.constraints = RigidbodyConstraints.FreezePositionZ;
                 Vector3 v1 = new Vector3(transform.position.x, transform.position.y, Mathf.Round(transform.position.z));

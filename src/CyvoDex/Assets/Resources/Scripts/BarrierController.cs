@@ -38,6 +38,7 @@ public class BarrierController : MonoBehaviour
         anim.SetTrigger("isSwitchOn");
         switchOn = false;
         source.Play();
+        StopAllCoroutines();
         StartCoroutine(Wait(5));
         
     }
@@ -53,7 +54,7 @@ public class BarrierController : MonoBehaviour
                 if (switchOn)
                 {
                     switchOn = false;
-                    dur = dur - i + 5;
+                    dur = i + 4;
                 }
                 yield return new WaitForSeconds(1);
             }

@@ -83,7 +83,7 @@ public class CatapultController : MonoBehaviour
 
     void AnimationPlayFunction()
     {
-        if (Mathf.RoundToInt(gameObject.transform.eulerAngles.y) == 0)
+        if (Mathf.RoundToInt(gameObject.transform.eulerAngles.y) % 360 == 0)
         {
             bcObj.turn = 1;
             throwBall();

@@ -152,6 +152,7 @@ public class CraneController : MonoBehaviour
     public void ResetCrane()
     {
         collid = true;
+        Destroy(collObject);
         //Check if the order is colide when crane is running it is interrupted
         if (anim.GetCurrentAnimatorStateInfo(0).IsName("Playing") || anim.GetCurrentAnimatorStateInfo(0).IsName("Turn"))
         {

@@ -68,7 +68,7 @@ public class FanController : MonoBehaviour
     {
         if (CheckThrust())
         {
-            if (gameObject.transform.eulerAngles.y == 0)
+            if (Mathf.RoundToInt(gameObject.transform.eulerAngles.y) % 360 == 0)
             {
                 bcObj.turn = 1;
 

@@ -20,7 +20,7 @@ public class GlowPartController : MonoBehaviour {
 	}
 
 
-	void OnTriggerStay(Collider col)
+	void OnTriggerEnter(Collider col)
 	{
 
 		if ((col.gameObject.tag == "Ball_1")&&(bcObj.thrust< bcObj.initialThrust*2.3f))
@@ -30,7 +30,7 @@ public class GlowPartController : MonoBehaviour {
 			mt.material.SetFloat("_Mode", 3);
 			mt.material.SetInt("_ZWrite", 0);
 			mt.material.SetInt("_SrcBlend", (int)UnityEngine.Rendering.BlendMode.One);
-			mt.material.SetInt("_DstBlend", 30);
+			mt.material.SetInt("_DstBlend", (int)UnityEngine.Rendering.BlendMode.OneMinusSrcAlpha);
           
 			
 			mt.enabled = false;
@@ -63,7 +63,7 @@ public class GlowPartController : MonoBehaviour {
 
 	IEnumerator Wait(int duration)
 	{
-		for(int i = 0; i <= duration; i++)
+		for(int i = 0; i < duration; i++)
 		{
 			yield return new WaitForSeconds(1) ;
 			

@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public class GlassEdgeMainSecond : MonoBehaviour {
+public class GlassEdgeMainSecondController : MonoBehaviour {
 
 
     private BallController bcObj;
