@@ -163,6 +163,7 @@ public class FieldPartTests
         Run("wait 1");
         Assert.Equal(new Vector3(0, 0.5f, 0), Ball.transform.position);
         Assert.True(ball.enabled);
+        Assert.True(Find("Play").activeSelf);
         Run("click Play", "wait 1.5");
         Assert.True(Ball.islevelPlayable);
     }
