@@ -8,13 +8,13 @@ public class LevelSelectScript : MonoBehaviour {
 	public Image unlocked;
 	void Start(){
 		CheckLockedLevels ();
-		UnityEngine.Object.FindObjectOfType<ScrollRect>().horizontalNormalizedPosition = PlayerPrefs.GetFloat ("upos");
-		u1Pos= UnityEngine.Object.FindObjectOfType<ScrollRect>().horizontalNormalizedPosition;
+		FindObjectOfType<ScrollRect>().horizontalNormalizedPosition = PlayerPrefs.GetFloat ("upos");
+		u1Pos= FindObjectOfType<ScrollRect>().horizontalNormalizedPosition;
 		Debug.Log (u1Pos+"\t"+u2Pos);
 	}
 
 	public void Selectlevel (string worldLevel) {
-		u1Pos= UnityEngine.Object.FindObjectOfType<ScrollRect>().horizontalNormalizedPosition;
+		u1Pos= FindObjectOfType<ScrollRect>().horizontalNormalizedPosition;
 		u2Pos = u1Pos;
 		PlayerPrefs.SetFloat ("upos", u2Pos);
 		Debug.Log (u1Pos+"\t"+u2Pos);

@@ -17,7 +17,7 @@ public class StartGameScript : MonoBehaviour {
 	
 	public float currentThrust;
 	string ButtonName="StartScreen";
-	[UnityEngine.HeaderAttribute("Level Name Text")]
+	[Header("Level Name Text")]
 	public UnityEngine.UI.Text levelText;
 
 	public Rect rect;
@@ -111,11 +111,11 @@ public class StartGameScript : MonoBehaviour {
 		PlayerPrefs.SetInt ("CurrentHeight",ResolutionScript.instance.resolutions[PlayerPrefs.GetInt("ResolIteam")].height);
 	}
 	public void OpenCredit(){
-		UnityEngine.Application.LoadLevel ("Credit");
+		Application.LoadLevel ("Credit");
 	}
 	public void OpenSetting()
 	{
-		UnityEngine.Application.LoadLevel ("SettingMenu");
+		Application.LoadLevel ("SettingMenu");
 	}
 	
 	#region Exit Game
