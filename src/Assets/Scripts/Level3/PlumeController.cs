@@ -7,7 +7,7 @@ public class PlumeController : MonoBehaviour {
 	private Ray faceRayForward ;
 	private Ray faceRayLeft ;
 	private Ray faceRayRight;
-	private float sizeOfRay=(float)0.15;
+	private float sizeOfRay=0.15f;
 	private string side;
 	AudioSource source;
 	public Animator anim;
@@ -104,13 +104,13 @@ public class PlumeController : MonoBehaviour {
 			if(side == "back")
 			{
 				bcObj.turn=4;
-				bcObj.thrust=bcObj.thrust*(float)1.5;
+				bcObj.thrust=bcObj.thrust*1.5f;
 				StartCoroutine(WaitToReset(1));
 			}
 			if(side == "forward")
 			{
 				bcObj.turn=3;
-				bcObj.thrust=bcObj.thrust*(float)1.5;
+				bcObj.thrust=bcObj.thrust*1.5f;
 				StartCoroutine(WaitToReset(1));
 			}
 		}
@@ -119,14 +119,14 @@ public class PlumeController : MonoBehaviour {
 			if(side == "Left")
 			{
 				bcObj.turn=1;
-				bcObj.thrust=bcObj.thrust*(float)1.5;
+				bcObj.thrust=bcObj.thrust*1.5f;
 				StartCoroutine(WaitToReset(1));
 			}
 			
 			if(side == "Right")
 			{
 				bcObj.turn=2;
-				bcObj.thrust=bcObj.thrust*(float)1.5;
+				bcObj.thrust=bcObj.thrust*1.5f;
 				StartCoroutine(WaitToReset(1));
 			}
 		}
@@ -215,7 +215,7 @@ public class PlumeController : MonoBehaviour {
 		anim.SetBool("PlumeBack",false);
 		backPlume.SetActive (false);
 		forwardPlume.SetActive(false);
-		bcObj.thrust=bcObj.thrust/(float)1.5;
+		bcObj.thrust=bcObj.thrust/1.5f;
 		
 	}
 

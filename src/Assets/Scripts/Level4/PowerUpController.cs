@@ -6,7 +6,7 @@ public class PowerUpController : MonoBehaviour {
 	private Ray faceRayForward ;
 	private Ray faceRayLeft ;
 	private Ray faceRayRight;
-	private float sizeOfRay=(float)0.2;
+	private float sizeOfRay=0.2f;
 	BallController bcObj;
 	AudioSource source;
 	bool firstCollision=true;

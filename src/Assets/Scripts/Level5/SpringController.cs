@@ -8,11 +8,11 @@ public class SpringController : MonoBehaviour {
 	private Ray faceRayForward;
 	private Ray faceRayLeft;
 	private Ray faceRayRight;
-	private float sizeOfRay=(float)0.1;
+	private float sizeOfRay=0.1f;
 	public bool isSpring;
 	AudioSource source;
 	private Vector3 springPos;
-	private float VelocityOfJumping=(float)1.9;
+	private float VelocityOfJumping=1.9f;
 	GameObject ballObject;
 	private string side;
 	// Use this for initialization
