@@ -3,7 +3,7 @@ using UnityEngine.UI;
 
 public class LevelSelectScript : MonoBehaviour {
 	int levelIndex;
-	Image ab;
+	Image levelImage;
 	public Sprite finsih;
 	public Image unlocked;
 	void Start(){
@@ -36,8 +36,8 @@ public class LevelSelectScript : MonoBehaviour {
 			levelIndex = i + 1;
 			if(PlayerPrefs.GetInt("Level " + levelIndex.ToString()) == 1)
 			{
-				ab=GameObject.Find ("Level "+i.ToString()).GetComponent<Image>();
-				ab.sprite=finsih;
+				levelImage=GameObject.Find ("Level "+i.ToString()).GetComponent<Image>();
+				levelImage.sprite=finsih;
 				GameObject.Find ("LockedLevel "+(i+1)).SetActive(false);
 			}
 		}

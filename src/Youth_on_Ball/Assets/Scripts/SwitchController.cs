@@ -20,7 +20,7 @@ public class SwitchController : MonoBehaviour {
     string side;
     bool isSwitch;
     bool Stopped;
-    Vector3 springPos;
+    Vector3 switchPos;
 
     // Use this for initialization
     void Start () {
@@ -31,20 +31,20 @@ public class SwitchController : MonoBehaviour {
 	void Update () {
         
 
-        springPos = new Vector3(this.transform.position.x, this.transform.position.y + .5f, this.transform.position.z);
+        switchPos = new Vector3(this.transform.position.x, this.transform.position.y + .5f, this.transform.position.z);
 
         RaycastHit hitt;
 
-        Ray faceRayBack = new Ray(springPos, Vector3.back);
-        Debug.DrawRay(springPos, Vector3.back * sizeOfRay);
+        Ray faceRayBack = new Ray(switchPos, Vector3.back);
+        Debug.DrawRay(switchPos, Vector3.back * sizeOfRay);
 
-        Ray faceRayForward = new Ray(springPos, Vector3.forward);
-        Debug.DrawRay(springPos, Vector3.forward * sizeOfRay);
+        Ray faceRayForward = new Ray(switchPos, Vector3.forward);
+        Debug.DrawRay(switchPos, Vector3.forward * sizeOfRay);
 
-        Ray faceRayLeft = new Ray(springPos, Vector3.left);
-        Ray faceRayRight = new Ray(springPos, Vector3.right);
-        Debug.DrawRay(springPos, Vector3.right * sizeOfRay);
-        Debug.DrawRay(springPos, Vector3.left * sizeOfRay);
+        Ray faceRayLeft = new Ray(switchPos, Vector3.left);
+        Ray faceRayRight = new Ray(switchPos, Vector3.right);
+        Debug.DrawRay(switchPos, Vector3.right * sizeOfRay);
+        Debug.DrawRay(switchPos, Vector3.left * sizeOfRay);
 
         
 

@@ -9,7 +9,7 @@ public class TeleporterController : MonoBehaviour {
 
     GameObject Teleporter2;
 
-    Vector3 springPos;
+    Vector3 teleporterPos;
 
     GameObject MainBall;
 
@@ -38,20 +38,20 @@ public class TeleporterController : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-        springPos = new Vector3(this.transform.position.x, this.transform.position.y + .5f, this.transform.position.z);
+        teleporterPos = new Vector3(this.transform.position.x, this.transform.position.y + .5f, this.transform.position.z);
 
         RaycastHit hitt;
 
-        Ray faceRayBack = new Ray(springPos, Vector3.back);
-        Debug.DrawRay(springPos, Vector3.back * sizeOfRay);
+        Ray faceRayBack = new Ray(teleporterPos, Vector3.back);
+        Debug.DrawRay(teleporterPos, Vector3.back * sizeOfRay);
 
-        Ray faceRayForward = new Ray(springPos, Vector3.forward);
-        Debug.DrawRay(springPos, Vector3.forward * sizeOfRay);
+        Ray faceRayForward = new Ray(teleporterPos, Vector3.forward);
+        Debug.DrawRay(teleporterPos, Vector3.forward * sizeOfRay);
 
-        Ray faceRayLeft = new Ray(springPos, Vector3.left);
-        Ray faceRayRight = new Ray(springPos, Vector3.right);
-        Debug.DrawRay(springPos, Vector3.right * sizeOfRay);
-        Debug.DrawRay(springPos, Vector3.left * sizeOfRay);
+        Ray faceRayLeft = new Ray(teleporterPos, Vector3.left);
+        Ray faceRayRight = new Ray(teleporterPos, Vector3.right);
+        Debug.DrawRay(teleporterPos, Vector3.right * sizeOfRay);
+        Debug.DrawRay(teleporterPos, Vector3.left * sizeOfRay);
 
         if (!isTeleporter)
         {
@@ -130,7 +130,7 @@ public class TeleporterController : MonoBehaviour {
     }
 
     // ball material 수정
-    void ChangeFadding(Vector3 abc)
+    void ChangeFadding(Vector3 ballPos)
     {
 
         turn = bcObj.turn;
@@ -138,14 +138,14 @@ public class TeleporterController : MonoBehaviour {
         bcObj.turn = 15;
         Debug.Log("after" + bcObj.turn);
 
-        StartCoroutine(Wait12(1, abc));
+        StartCoroutine(WaitToDisappear(1, ballPos));
 
         
 
         
     }
 
-    IEnumerator Wait12(int duration, Vector3 abcd)
+    IEnumerator WaitToDisappear(int duration, Vector3 ballPos)
     {
 
         for (int i = 0; i <= duration; i++)
@@ -153,7 +153,7 @@ public class TeleporterController : MonoBehaviour {
             yield return new WaitForSeconds(.05f);
         }
 
-        Vector3 v = new Vector3 (Mathf.Round(abcd.x),abcd.y, Mathf.Round(abcd.z));
+        Vector3 v = new Vector3 (Mathf.Round(ballPos.x),ballPos.y, Mathf.Round(ballPos.z));
         MainBall.transform.position = v;
 
         mt.material.SetFloat("_Mode", 3.0f);
@@ -161,17 +161,17 @@ public class TeleporterController : MonoBehaviour {
         mt.material.SetInt("_SrcBlend", (int)UnityEngine.Rendering.BlendMode.One);
         mt.material.SetInt("_DstBlend", (int)UnityEngine.Rendering.BlendMode.OneMinusSrcAlpha);
         mt.enabled = false;
-        StartCoroutine(Wait(1, abcd));
+        StartCoroutine(Wait(1, ballPos));
     }
 
-    IEnumerator Wait(int duration, Vector3 abcd)
+    IEnumerator Wait(int duration, Vector3 ballPos)
     {
         
         for (int i = 0; i <= duration; i++)
         {
             yield return new WaitForSeconds(.05f);
         }
-        float vecy = abcd.y + .2f;
+        float vecy = ballPos.y + .2f;
         MainBall.transform.position = new Vector3(Teleporter2.transform.position.x, vecy, Teleporter2.transform.position.z);
 
         mt.enabled = true;
