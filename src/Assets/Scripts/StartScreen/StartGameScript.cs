@@ -105,10 +105,11 @@ public class StartGameScript : MonoBehaviour {
 		SettingMenu.SetActive(false);
 		bcObj.thrust=currentThrust;
 		
-		Screen.SetResolution(ResolutionScript.instance.resolutions[PlayerPrefs.GetInt("ResolIteam")].width,ResolutionScript.instance.resolutions[PlayerPrefs.GetInt("ResolIteam")].height,true);
+		Resolution chosen=ResolutionScript.instance.resolutions[PlayerPrefs.GetInt("ResolIteam")];
+		Screen.SetResolution(chosen.width,chosen.height,true);
 		
-		PlayerPrefs.SetInt ("CurrentWidth",ResolutionScript.instance.resolutions[PlayerPrefs.GetInt("ResolIteam")].width);
-		PlayerPrefs.SetInt ("CurrentHeight",ResolutionScript.instance.resolutions[PlayerPrefs.GetInt("ResolIteam")].height);
+		PlayerPrefs.SetInt ("CurrentWidth",chosen.width);
+		PlayerPrefs.SetInt ("CurrentHeight",chosen.height);
 	}
 	public void OpenCredit(){
 		Application.LoadLevel ("Credit");

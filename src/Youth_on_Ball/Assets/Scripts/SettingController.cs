@@ -223,9 +223,10 @@ public class SettingController : MonoBehaviour {
     public void CloseSettingMenu()
     {
         Application.LoadLevel("StartScreen");
-        Screen.SetResolution(ResolutionScript.instance.resolutions[PlayerPrefs.GetInt("ResolIteam")].width, ResolutionScript.instance.resolutions[PlayerPrefs.GetInt("ResolIteam")].height, true);
-        PlayerPrefs.SetInt("CurrentWidth", ResolutionScript.instance.resolutions[PlayerPrefs.GetInt("ResolIteam")].width);
-        PlayerPrefs.SetInt("CurrentHeight", ResolutionScript.instance.resolutions[PlayerPrefs.GetInt("ResolIteam")].height);
+        Resolution chosen = ResolutionScript.instance.resolutions[PlayerPrefs.GetInt("ResolIteam")];
+        Screen.SetResolution(chosen.width, chosen.height, true);
+        PlayerPrefs.SetInt("CurrentWidth", chosen.width);
+        PlayerPrefs.SetInt("CurrentHeight", chosen.height);
 
         PlayerPrefs.SetFloat("MusicVolume", sbMusic.value);
     }
